@@ -67,7 +67,7 @@ public class ButtonPopup : MonoBehaviour {
 			hintGO.UpdateHintNumber (GameData.instance.GetHint());
 		}
 
-		int currentLogoID = GameData.instance.GetCurrentLogoID ();
+		string currentLogoID = GameData.instance.GetCurrentLogoID ();
 		GameData.instance.SetLogoHintStatus (currentLogoID, Language.statusOpen, 1);
 
 		GameObject LogoGO = GameObject.FindGameObjectWithTag ("Logo");
@@ -87,7 +87,7 @@ public class ButtonPopup : MonoBehaviour {
 			hintGO.UpdateHintNumber (GameData.instance.GetHint());
 		}
 
-		int currentLogoID = GameData.instance.GetCurrentLogoID ();
+		string currentLogoID = GameData.instance.GetCurrentLogoID ();
 		GameData.instance.SetLogoHintStatus (currentLogoID, Language.statusOpen, 2);
 
 		GameObject LogoGO = GameObject.FindGameObjectWithTag ("Logo");

@@ -1,0 +1,8 @@
+public enum QUIZ_TYPE
+{
+    NONE = 0,
+    LOGO_QUIZ,
+    SLOGAN_QUIZ,
+    MINIMALIST_QUIZ,
+    EXPERT_QUIZ
+}

@@ -1,0 +1,86 @@
+// Stand-in for MiniJSON (namespace MiniJSON, class Json).
+// Hands on to System.Text.Json instead of its own parser and writer. Deserialize gives
+// Dictionary<string, object>, List<object>, string, long (integral numbers), double (other
+// numbers), bool or null; it gives null for null, empty or malformed text.
+
+using System.Collections.Generic;
+using System.Text.Json;
+
+namespace MiniJSON
+{
+    public static class Json
+    {
+        public static string Serialize(object obj)
+        {
+            return JsonSerializer.Serialize<object>(obj);
+        }
+
+        public static object Deserialize(string json)
+        {
+            if (string.IsNullOrEmpty(json))
+            {
+                return null;
+            }
+
+            try
+            {
+                using (JsonDocument document = JsonDocument.Parse(json))
+                {
+                    return ToObject(document.RootElement);
+                }
+            }
+            catch (JsonException)
+            {
+                return null;
+            }
+        }
+
+        private static object ToObject(JsonElement element)
+        {
+            switch (element.ValueKind)
+            {
+                case JsonValueKind.Object:
+                {
+                    Dictionary<string, object> dictionary = new Dictionary<string, object>();
+                    foreach (JsonProperty property in element.EnumerateObject())
+                    {
+                        dictionary[property.Name] = ToObject(property.Value);
+                    }
+                    return dictionary;
+                }
+
+                case JsonValueKind.Array:
+                {
+                    List<object> list = new List<object>();
+                    foreach (JsonElement item in element.EnumerateArray())
+                    {
+                        list.Add(ToObject(item));
+                    }
+                    return list;
+                }
+
+                case JsonValueKind.String:
+                    return element.GetString();
+
+                case JsonValueKind.Number:
+                {
+                    long integral;
+                    if (element.TryGetInt64(out integral))
+                    {
+                        return integral;
+                    }
+                    return element.GetDouble();
+                }
+
+                case JsonValueKind.True:
+                    return true;
+
+                case JsonValueKind.False:
+                    return false;
+
+                default:
+                    return null;
+            }
+        }
+    }
+}
