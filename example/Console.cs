@@ -52,7 +52,9 @@ public static class ConsoleHost
         }
         else if (line == "back")
         {
+            // The key is down in the first frame; the frame after it follows the command.
             Host.PressKey(KeyCode.Escape);
+            Host.Frame();
             Host.Frame();
         }
         else if (line.StartsWith("wait "))

@@ -627,7 +627,7 @@ namespace UnityEngine
 
         internal bool Ready
         {
-            get { return steppedFrame != Host.frame && Time.time >= resumeTime && (waitFor == null || waitFor.done); }
+            get { return steppedFrame != Host.frame && Time.time + 0.0001f >= resumeTime && (waitFor == null || waitFor.done); }
         }
 
         internal void Step()
