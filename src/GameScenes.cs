@@ -18,6 +18,7 @@ public class GameScenes
         Host.RegisterScene("Logo", BuildLogoScene);
         Host.RegisterScene("Shop", BuildShop);
         Host.RegisterScene("Options", BuildOptions);
+        Host.RegisterScene("Multiplayer", BuildMultiplayer);
 
         Host.RegisterPrefab(ResourceObject.levelObject, () => BuildLevelBlock());
         Host.RegisterPrefab(ResourceObject.levelLogoObject, BuildLevelLogo);
@@ -279,6 +280,47 @@ public class GameScenes
         AddButton(canvas, "Leaderboard", controller.LeaderboardButtonClick);
         AddButton(canvas, "Rate", controller.RateButtonClick);
         AddButton(canvas, "Back", controller.BackButtonClick);
+    }
+
+    // The menu, invitation, waiting, match and result panels over the Logo, whose hint buttons the
+    // controller switches. The controller is built before the Logo, so it starts first.
+    static void BuildMultiplayer()
+    {
+        GameObject canvas = Canvas();
+        MultiplayerSceneController controller = Make("Multiplayer Scene Controller", null, "Multiplayer Scene Controller").AddComponent<MultiplayerSceneController>();
+        controller.topBarIcon = TopBar(canvas);
+        AddButton(canvas, "Back", controller.BackButtonClick);
+
+        controller.menuPanel = Make("Menu", canvas);
+        controller.signInText = LabelledButton(controller.menuPanel, "Sign In", controller.SignInButtonClick);
+        controller.signedInPanel = Make("Signed In", controller.menuPanel);
+        controller.quickMatchText = LabelledButton(controller.signedInPanel, "Quick Match", controller.QuickMatchButtonClick);
+        controller.sendInvitationText = LabelledButton(controller.signedInPanel, "Invite Friends", controller.SendInvitationButtonClick);
+        controller.inboxText = LabelledButton(controller.signedInPanel, "Invitations", controller.InboxButtonClick);
+        controller.signOutText = LabelledButton(controller.signedInPanel, "Sign Out", controller.SignOutButtonClick);
+
+        controller.invitationPanel = Make("Invitation Panel", canvas);
+        controller.invitationText = AddText(controller.invitationPanel, "Invitation Text");
+        controller.acceptText = LabelledButton(controller.invitationPanel, "Accept", controller.AcceptButtonClick);
+        controller.declineText = LabelledButton(controller.invitationPanel, "Decline", controller.DeclineButtonClick);
+
+        controller.messagePanel = Make("Waiting Panel", canvas);
+        controller.messageText = AddText(controller.messagePanel, "Waiting Text");
+
+        controller.matchPanel = Make("Match", canvas);
+        controller.playerText = AddText(controller.matchPanel, "Player");
+        controller.playerScoreText = AddText(controller.matchPanel, "Player Score");
+        controller.opponentText = AddText(controller.matchPanel, "Opponent");
+        controller.opponentScoreText = AddText(controller.matchPanel, "Opponent Score");
+        controller.logoCountText = AddText(controller.matchPanel, "Logo Count");
+        controller.playingMessageText = AddText(controller.matchPanel, "Playing Message");
+
+        controller.resultPanel = Make("Result", canvas);
+        controller.resultText = AddText(controller.resultPanel, "Result Text");
+        controller.hintBonusText = AddText(controller.resultPanel, "Hint Bonus Text");
+
+        controller.logo = BuildLogo(canvas);
+        controller.logoButtonPanel = controller.logo.hintBombButton.transform.parent.gameObject;
     }
 
     // Prefabs

@@ -59,6 +59,7 @@ namespace GooglePlayGames.BasicApi.Multiplayer
         void CreateWithInvitationScreen(uint minOpponents, uint maxOpponents, uint variant, RealTimeMultiplayerListener listener);
         void AcceptFromInbox(RealTimeMultiplayerListener listener);
         void AcceptInvitation(string invitationId, RealTimeMultiplayerListener listener);
+        void DeclineInvitation(string invitationId);
         void ShowWaitingRoomUI();
         Participant GetSelf();
         List<Participant> GetConnectedParticipants();
@@ -211,6 +212,11 @@ namespace GooglePlayGames
         public void AcceptInvitation(string invitationId, RealTimeMultiplayerListener listener)
         {
             EnterRoom("Play Games: accepting invitation " + invitationId, listener);
+        }
+
+        public void DeclineInvitation(string invitationId)
+        {
+            UnityEngine.Debug.Log("Play Games: declined invitation " + invitationId);
         }
 
         private void EnterRoom(string message, RealTimeMultiplayerListener listener)
