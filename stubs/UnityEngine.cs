@@ -87,11 +87,6 @@ namespace UnityEngine
             }
             return original;
         }
-
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Instantiate((Object)original);
-        }
     }
 
     public class GameObject : Object
@@ -225,14 +220,6 @@ namespace UnityEngine
             return co;
         }
 
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine co in Host.coroutines.Where(c => c.owner == this))
-            {
-                co.done = true;
-            }
-        }
-
         public static void print(object message)
         {
             Debug.Log(message);
@@ -249,7 +236,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentTransform; }
-            set { SetParent(value, true); }
         }
 
         public Transform root
@@ -398,7 +384,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; internal set; }
-        public static float deltaTime { get; internal set; }
     }
 
     public enum KeyCode
@@ -432,7 +417,6 @@ namespace UnityEngine
     public enum RuntimePlatform
     {
         OSXPlayer,
-        WindowsPlayer,
         IPhonePlayer,
         Android,
         LinuxPlayer
@@ -845,7 +829,6 @@ namespace UnityEngine
         public static void Frame(float seconds = 0.1f)
         {
             frame++;
-            Time.deltaTime = seconds;
             Time.time += seconds;
             keysThisFrame.Clear();
             keysThisFrame.UnionWith(keysNextFrame);
@@ -1044,11 +1027,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call)
         {
             listeners.Add(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
         }
 
         public void Invoke()
