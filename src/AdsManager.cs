@@ -249,7 +249,8 @@ public class AdsManager : MonoBehaviour
 
     public void HandleInterstitialClosed(object sender, EventArgs args)
     {
-        
+        // Destroy the closed ad itself: interstitial may already hold the next request.
+        ((InterstitialAd)sender).Destroy();
     }
 
     public void HandleInterstitialLeftApplication(object sender, EventArgs args)

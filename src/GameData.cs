@@ -46,9 +46,11 @@ public class GameData : MonoBehaviour
 		{
 			BinaryFormatter bf = new BinaryFormatter ();
 			bf.Binder = new StringOnlyBinder ();
-			FileStream file = File.Open (fileName, FileMode.Open);
-			string data = (string)bf.Deserialize (file);
-			file.Close ();
+			string data;
+			using (FileStream file = File.Open (fileName, FileMode.Open))
+			{
+				data = (string)bf.Deserialize (file);
+			}
 
 			Dictionary<string, object> testJson = MiniJSON.Json.Deserialize (data) as Dictionary<string, object>;
 			hint = int.Parse(testJson [Language.hint].ToString());
@@ -80,9 +82,10 @@ public class GameData : MonoBehaviour
 		string serializationJson = MiniJSON.Json.Serialize (testJson);
 
 		BinaryFormatter bf = new BinaryFormatter ();
-		FileStream file = File.Create (Application.persistentDataPath + "/" + Language.fileName);
-		bf.Serialize (file, serializationJson);
-		file.Close ();
+		using (FileStream file = File.Create (Application.persistentDataPath + "/" + Language.fileName))
+		{
+			bf.Serialize (file, serializationJson);
+		}
 	}
 
 	public int GetHint()

@@ -708,6 +708,8 @@ public class Logo : MonoBehaviour
         foreach (GameObject logoLetter in logoLetterObjects)
         {
             if (string.IsNullOrEmpty(logoLetter.GetComponent<LogoLetter>().userLetter)
+                && !string.IsNullOrEmpty(logoLetter.GetComponent<LogoLetter>().letter)
+                && logoLetter.GetComponent<LogoLetter>().letter != "_space"
                 && logoLetter.GetComponent<LogoLetter>().letter != "_enter"
                 && logoLetter.GetComponent<LogoLetter>().letter != "_dash"
                 && logoLetter.GetComponent<LogoLetter>().letter != "_and"

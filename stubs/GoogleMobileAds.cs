@@ -1,6 +1,7 @@
 // Stand-in for Google Mobile Ads (namespace GoogleMobileAds.Api).
 // No ad is fetched: LoadAd raises OnAdLoaded at once, and showing, hiding or destroying
-// a banner and showing an interstitial print a line instead of drawing anything.
+// a banner or an interstitial prints a line instead of drawing anything; a shown interstitial
+// is closed at once.
 
 using System;
 
@@ -93,11 +94,11 @@ namespace GoogleMobileAds.Api
     public class InterstitialAd
     {
         public event EventHandler<EventArgs> OnAdLoaded;
-        // Never raised here: no ad fails, is opened or is clicked.
-#pragma warning disable 0067
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdClosed;
+        // Never raised here: no ad fails or is clicked.
+#pragma warning disable 0067
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
 #pragma warning restore 0067
 
@@ -121,11 +122,24 @@ namespace GoogleMobileAds.Api
             return loaded;
         }
 
-        // An interstitial is shown once; it needs a new load to be shown again.
+        // An interstitial is shown once, and closed at once; it needs a new load to be shown again.
         public void Show()
         {
             UnityEngine.Debug.Log("Interstitial shown");
             loaded = false;
+            if (OnAdOpening != null)
+            {
+                OnAdOpening(this, EventArgs.Empty);
+            }
+            if (OnAdClosed != null)
+            {
+                OnAdClosed(this, EventArgs.Empty);
+            }
+        }
+
+        public void Destroy()
+        {
+            UnityEngine.Debug.Log("Interstitial destroyed");
         }
     }
 }
