@@ -62,9 +62,9 @@ public class ButtonPopup : MonoBehaviour {
         GameData.instance.SetHint(GameData.instance.GetHint() - Configure.instance.hintShowClue1Cost);
 
 		// Update hint number on top bar icon
-		TopBarIcon hintGO = GameObject.FindGameObjectWithTag ("Top Bar Icon").GetComponent<TopBarIcon> ();
-		if (hintGO != null) {
-			hintGO.UpdateHintNumber (GameData.instance.GetHint());
+		TopBarIcon topBarIcon = GameObject.FindGameObjectWithTag ("Top Bar Icon").GetComponent<TopBarIcon> ();
+		if (topBarIcon != null) {
+			topBarIcon.UpdateHintNumber (GameData.instance.GetHint());
 		}
 
 		string currentLogoID = GameData.instance.GetCurrentLogoID ();
@@ -82,9 +82,9 @@ public class ButtonPopup : MonoBehaviour {
         GameData.instance.SetHint(GameData.instance.GetHint() - Configure.instance.hintShowClue2Cost);
 
 		// Update hint number on top bar icon
-		TopBarIcon hintGO = GameObject.FindGameObjectWithTag ("Top Bar Icon").GetComponent<TopBarIcon> ();
-		if (hintGO != null) {
-			hintGO.UpdateHintNumber (GameData.instance.GetHint());
+		TopBarIcon topBarIcon = GameObject.FindGameObjectWithTag ("Top Bar Icon").GetComponent<TopBarIcon> ();
+		if (topBarIcon != null) {
+			topBarIcon.UpdateHintNumber (GameData.instance.GetHint());
 		}
 
 		string currentLogoID = GameData.instance.GetCurrentLogoID ();
@@ -116,9 +116,9 @@ public class ButtonPopup : MonoBehaviour {
         GameData.instance.SetHint(GameData.instance.GetHint() - Configure.instance.hintSkipRiddleCost);
 
 		// Update hint number on top bar icon
-		TopBarIcon hintGO = GameObject.FindGameObjectWithTag ("Top Bar Icon").GetComponent<TopBarIcon> ();
-		if (hintGO != null) {
-			hintGO.UpdateHintNumber (GameData.instance.GetHint());
+		TopBarIcon topBarIcon = GameObject.FindGameObjectWithTag ("Top Bar Icon").GetComponent<TopBarIcon> ();
+		if (topBarIcon != null) {
+			topBarIcon.UpdateHintNumber (GameData.instance.GetHint());
 		}
 
 		gameObject.GetComponent<PopupHelper> ().Close ();

@@ -52,10 +52,10 @@ public class GameData : MonoBehaviour
 				data = (string)bf.Deserialize (file);
 			}
 
-			Dictionary<string, object> testJson = MiniJSON.Json.Deserialize (data) as Dictionary<string, object>;
-			hint = int.Parse(testJson [Language.hint].ToString());
-			List <object> logoDictionary  = (List<object>) testJson[Language.logos];
-			foreach (object logo in logoDictionary) 
+			Dictionary<string, object> dataJson = MiniJSON.Json.Deserialize (data) as Dictionary<string, object>;
+			hint = int.Parse(dataJson [Language.hint].ToString());
+			List <object> logoList  = (List<object>) dataJson[Language.logos];
+			foreach (object logo in logoList) 
 			{
 				Dictionary<string, object> logoObject  = (Dictionary<string, object>) logo;
 				logos.Add (logoObject);
@@ -69,17 +69,17 @@ public class GameData : MonoBehaviour
 
 	void SaveGameData()
 	{
-		Dictionary<string, object> testJson = new Dictionary<string, object>();
+		Dictionary<string, object> dataJson = new Dictionary<string, object>();
 
 		if (hint == -1)
 		{
 			hint = Configure.instance.defaultHintNumber;
 		}
 
-		testJson.Add(Language.hint, hint);
-		testJson.Add(Language.logos, logos);
+		dataJson.Add(Language.hint, hint);
+		dataJson.Add(Language.logos, logos);
 
-		string serializationJson = MiniJSON.Json.Serialize (testJson);
+		string serializationJson = MiniJSON.Json.Serialize (dataJson);
 
 		BinaryFormatter bf = new BinaryFormatter ();
 		using (FileStream file = File.Create (Application.persistentDataPath + "/" + Language.fileName))

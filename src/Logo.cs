@@ -792,38 +792,38 @@ public class Logo : MonoBehaviour
         }
 
         // Load non-disappeared suggestion letter
-        List<string> letterDesum = new List<string>();
+        List<string> letterSuggestion = new List<string>();
         foreach (GameObject suggestionLetter in suggestionLetterObjects)
         {
             if (!string.IsNullOrEmpty(suggestionLetter.GetComponent<SuggestionLetter>().letter)
                 && suggestionLetter.transform.GetChild(0).gameObject.activeSelf)
             {
-                letterDesum.Add(suggestionLetter.GetComponent<SuggestionLetter>().letter);
+                letterSuggestion.Add(suggestionLetter.GetComponent<SuggestionLetter>().letter);
             }
         }
 
         foreach (string slabel in letterRiddle)
         {
-            for (int i = 0; i < letterDesum.Count; i++)
+            for (int i = 0; i < letterSuggestion.Count; i++)
             {
-                if (slabel.Equals(letterDesum[i]))
+                if (slabel.Equals(letterSuggestion[i]))
                 {
-                    letterDesum.RemoveAt(i);
+                    letterSuggestion.RemoveAt(i);
                     break;
                 }
             }
         }
 
         // Shuffle suggestion letter to remove random few letters.
-        letterDesum = GameData.instance.Shuffle(letterDesum);
-        int bombLetterCount = letterDesum.Count >= Configure.instance.hintBombRemoveLetter ? Configure.instance.hintBombRemoveLetter : letterDesum.Count;
-        List<string> randomDesum = letterDesum.GetRange(0, bombLetterCount);
+        letterSuggestion = GameData.instance.Shuffle(letterSuggestion);
+        int bombLetterCount = letterSuggestion.Count >= Configure.instance.hintBombRemoveLetter ? Configure.instance.hintBombRemoveLetter : letterSuggestion.Count;
+        List<string> randomSuggestion = letterSuggestion.GetRange(0, bombLetterCount);
 
-        if (randomDesum.Count > 0)
+        if (randomSuggestion.Count > 0)
         {
             SoundManager.instance.HintBombAudio();
 
-            foreach (string realLetter in randomDesum)
+            foreach (string realLetter in randomSuggestion)
             {
                 foreach (GameObject suggestionLetter in suggestionLetterObjects)
                 {

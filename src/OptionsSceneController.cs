@@ -160,10 +160,10 @@ public class OptionsSceneController : MonoBehaviour {
         StartCoroutine(ResetButtonClicked());
 
         SoundManager.instance.ButtonClickAudio();
-        StartCoroutine(OpenULR());
+        StartCoroutine(OpenURL());
     }
 
-    IEnumerator OpenULR()
+    IEnumerator OpenURL()
     {
         yield return new WaitForSeconds(0.5f);
         // googleStoreAppID is passed to OpenURL as is, so it must hold something OpenURL can open.

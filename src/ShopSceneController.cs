@@ -150,20 +150,20 @@ public class ShopSceneController : MonoBehaviour {
 			break;
 		}
 
-		TopBarIcon hintGO = GameObject.FindGameObjectWithTag ("Top Bar Icon").GetComponent<TopBarIcon> ();
+		TopBarIcon topBarIcon = GameObject.FindGameObjectWithTag ("Top Bar Icon").GetComponent<TopBarIcon> ();
 
-		if (hintGO != null) {
-			hintGO.UpdateHintNumber (GameData.instance.GetHint());
+		if (topBarIcon != null) {
+			topBarIcon.UpdateHintNumber (GameData.instance.GetHint());
 		}
 	}
 
 	public void OnVideoWatched(){
 		GameData.instance.SetHint (GameData.instance.GetHint() + Configure.instance.watchVideoHint);
 
-		TopBarIcon hintGO = GameObject.FindGameObjectWithTag ("Top Bar Icon").GetComponent<TopBarIcon> ();
+		TopBarIcon topBarIcon = GameObject.FindGameObjectWithTag ("Top Bar Icon").GetComponent<TopBarIcon> ();
 
-		if (hintGO != null) {
-			hintGO.UpdateHintNumber (GameData.instance.GetHint());
+		if (topBarIcon != null) {
+			topBarIcon.UpdateHintNumber (GameData.instance.GetHint());
 		}
 	}
 }
