@@ -16,8 +16,7 @@ public class ButtonPopup : MonoBehaviour {
 
 		description.text = text;
 
-        string costText = Language.instance.TextLogoCostHint.Replace("%", cost.ToString());
-        hintCost.text = costText;
+        hintCost.text = Language.instance.TextLogoCostHint.Replace("%", cost.ToString());
 
 		cancelButtonText.text = Language.instance.TextCancel;
 		okButtonText.text = Language.instance.TextOK;

@@ -351,8 +351,7 @@ public class GameData : MonoBehaviour
 		int logo = LevelLoader.instance.logo;
 		if (quizType != QUIZ_TYPE.NONE && level > 0 && logo > 0)
 		{
-			string result = ((int)quizType).ToString () + "_" + level.ToString () + "_" + logo.ToString();
-			return result;
+			return ((int)quizType).ToString () + "_" + level.ToString () + "_" + logo.ToString();
 		}
 		else
 		{
@@ -367,8 +366,7 @@ public class GameData : MonoBehaviour
 		int level = LevelLoader.instance.level;
 		if (quizType != QUIZ_TYPE.NONE && level > 0 && logo > 0)
 		{
-			string result = ((int)quizType).ToString () + "_" + level.ToString () + "_" + logo.ToString();
-			return result;
+			return ((int)quizType).ToString () + "_" + level.ToString () + "_" + logo.ToString();
 		}
 		else
 		{

@@ -54,7 +54,7 @@ public class LevelBlock : MonoBehaviour {
 			int totalLogo = Configure.instance.GetLevelLogoCount(LevelLoader.instance.quizType, level);
 			logoNumber.text = openLogo + "/" + totalLogo;
 
-			float percent = Mathf.Round( (float) openLogo / (float) totalLogo * 100f) / 100f;
+			float percent = Mathf.Round( (float) openLogo / totalLogo * 100f) / 100f;
 			slider.value = percent;
 			sliderPercent.text = (percent * 100f).ToString() + "%";
 

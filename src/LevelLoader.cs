@@ -156,8 +156,7 @@ public class LevelLoader : MonoBehaviour
                     }
                     else
                     {
-                        string myText = logoTextLines[i];
-                        logoTexts.Add(myText);
+                        logoTexts.Add(logoTextLines[i]);
                     }
                 }
             }

@@ -236,16 +236,16 @@ public class MultiplayerListener : RealTimeMultiplayerListener
 
             // The answer is read from a byte, so a value sent as -1 or above 255 arrives wrapped;
             // for example, 256 becomes 0.
-            mOpponentAnswer = (int)data[1];
+            mOpponentAnswer = data[1];
         }
         else if (data[0] == 'S' && data.Length >= mSetupPacket.Length)
         {
             Debug.Log("Received Logo Info");
 
-            mDataVersion = (int)data[1];
-            mQuizType = (int)data[2];
-            mLevel = (int)data[3];
-            mLogo = (int)data[4];
+            mDataVersion = data[1];
+            mQuizType = data[2];
+            mLevel = data[3];
+            mLogo = data[4];
         }
         else if(data[0] == 'F' && mGameState == GameState.Playing)
         {
