@@ -625,9 +625,9 @@ public class Logo : MonoBehaviour
         if (GameObject.FindGameObjectWithTag("Info Popup") == null)
         {
             GameObject parent = transform.parent.gameObject;
-            GameObject openEnterWindow = Instantiate(Resources.Load(ResourceObject.infoPopupObject)) as GameObject;
-            openEnterWindow.transform.SetParent(parent.transform, false);
-            openEnterWindow.GetComponent<InfoPopup>().Open(infoText);
+            GameObject infoPopupWindow = Instantiate(Resources.Load(ResourceObject.infoPopupObject)) as GameObject;
+            infoPopupWindow.transform.SetParent(parent.transform, false);
+            infoPopupWindow.GetComponent<InfoPopup>().Open(infoText);
         }
     }
 
