@@ -779,11 +779,11 @@ public class Logo : MonoBehaviour
             }
         }
 
-        foreach (string slabel in letterUser)
+        foreach (string letter in letterUser)
         {
             for (int i = 0; i < letterRiddle.Count; i++)
             {
-                if (slabel.Equals(letterRiddle[i]))
+                if (letter.Equals(letterRiddle[i]))
                 {
                     letterRiddle.RemoveAt(i);
                     break;
@@ -802,11 +802,11 @@ public class Logo : MonoBehaviour
             }
         }
 
-        foreach (string slabel in letterRiddle)
+        foreach (string letter in letterRiddle)
         {
             for (int i = 0; i < letterSuggestion.Count; i++)
             {
-                if (slabel.Equals(letterSuggestion[i]))
+                if (letter.Equals(letterSuggestion[i]))
                 {
                     letterSuggestion.RemoveAt(i);
                     break;
